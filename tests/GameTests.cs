@@ -128,15 +128,14 @@ public class GameTests
 	[Fact]
 	public void ANewHighScoreIsKeptAndReadBackOnTheNextStart()
 	{
-		string prefs = Path.GetTempFileName();
-		Play.Start(prefs);
+		Play.Start();
 		PlayerPrefs.SetInt("isHighScoreSubmitted", 1);
 		string shown = Play.Do("tap 640 360", "wait 1", "tap 640 360", "tap 640 360", "show");
 		int score = GameMaster.score;
 		Assert.Contains("NewRecord at 640,432 text \"New Record!\"", shown);
 		Assert.Equal(score, PlayerPrefs.GetInt("MyHighscore"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isHighScoreSubmitted"));
-		Play.Start(prefs);
+		Play.Start(keepPrefs: true);
 		Assert.Contains("HighScore at 1152,684 text \"" + score + "\"", Play.Do("show"));
 		shown = Play.Do("tap 640 360", "tap 640 360", "tap 640 360", "show");
 		Assert.Contains("NewRecord at 640,432 text \"\"", shown);

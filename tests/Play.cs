@@ -19,21 +19,25 @@ static class Play
 		.Where(f => !f.IsLiteral && !f.IsInitOnly)
 		.ToDictionary(f => f, f => f.GetValue(null));
 
-	/// <summary>Loads the splash on the given PlayerPrefs file (a new one by default), with no score server.</summary>
-	public static void Boot(string prefs = null)
+	static readonly string prefsFile = Path.Combine(Path.GetTempPath(), "untitled-project-test-prefs.txt");
+
+	/// <summary>Loads the splash with no score server, on empty PlayerPrefs unless they are kept from the last start.</summary>
+	public static void Boot(bool keepPrefs = false)
 	{
+		if (!keepPrefs)
+			File.Delete(prefsFile);
 		foreach (KeyValuePair<FieldInfo, object> field in firstValues)
 			field.Key.SetValue(null, field.Value);
 		Engine.quit = false;
 		UnityEngine.Random.seed = 7;
 		Scenes.serverUrl = "http://localhost:" + FreePort() + "/";
-		Host.Start(prefs ?? Path.GetTempFileName());
+		Host.Start(prefsFile);
 	}
 
 	/// <summary>Boots and waits for the game scene, the player hovering.</summary>
-	public static void Start(string prefs = null)
+	public static void Start(bool keepPrefs = false)
 	{
-		Boot(prefs);
+		Boot(keepPrefs);
 		Do("tilt 0 -0.5", "wait 2.1");
 	}
 
