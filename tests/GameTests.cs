@@ -72,6 +72,7 @@ public class GameTests
 		Play.Do("wait 5");
 		Assert.Equal(7f, GameMaster.obstacleSpread);
 		Assert.Equal(-8f, GameMaster.gameSpeed);
+		Assert.True(Play.Tagged("Spike").Length > 10);
 	}
 
 	[Fact]
