@@ -203,17 +203,22 @@ public static class Scenes
 		GameObject loader = new GameObject("Loader");
 		loader.transform.parent = mountain.transform;
 		loader.transform.position = new Vector3(3, 4, 0);
-		GameObject prefab = prefabs.ContainsKey(collectable) ? prefabs[collectable] : Prefab(collectable, Art(collectable, 0.8f, 0.8f), "Collectable");
-		if (prefab.GetComponent<CollectableBehaviour>() == null)
-		{
-			Mover(prefab, 0);
-			CollectableBehaviour behaviour = prefab.AddComponent<CollectableBehaviour>();
-			behaviour.myAudio = Sound(prefab, 0.3f);
-			behaviour.anim = prefab.AddComponent<Animator>();
-			behaviour.anim.AddEvent("capture", true, 0.3f, "DestroyMe");
-		}
+		GameObject prefab;
+		if (!prefabs.TryGetValue(collectable, out prefab))
+			prefab = Collectable(collectable);
 		loader.AddComponent<PrefabLoader>().prefab = prefab;
 		return mountain;
+	}
+
+	static GameObject Collectable(string name)
+	{
+		GameObject prefab = Prefab(name, Art(name, 0.8f, 0.8f), "Collectable");
+		Mover(prefab, 0);
+		CollectableBehaviour behaviour = prefab.AddComponent<CollectableBehaviour>();
+		behaviour.myAudio = Sound(prefab, 0.3f);
+		behaviour.anim = prefab.AddComponent<Animator>();
+		behaviour.anim.AddEvent("capture", true, 0.3f, "DestroyMe");
+		return prefab;
 	}
 
 	static GameObject MakeButton(string name, float x, float y)

@@ -59,13 +59,14 @@ public class MyScoreBoard: MonoBehaviour
 		string[] lines = www.text.Split(new char[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		names = new string[lines.Length];
 		scores = new string[lines.Length];
+		string playerName = PlayerPrefs.GetString("playerName");
 		myRank = 0;
 		for (int i = 0; i < lines.Length; i++)
 		{
 			string[] row = lines[i].Split('\t');
 			names[i] = row[0];
 			scores[i] = row[1];
-			if (myRank == 0 && names[i] == PlayerPrefs.GetString("playerName"))
+			if (myRank == 0 && names[i] == playerName)
 				myRank = i + 1;
 		}
 	}

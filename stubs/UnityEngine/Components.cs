@@ -70,15 +70,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (sprite == null)
-					return base.bounds;
-				Vector3 scale = transform.lossyScale;
-				Bounds own = sprite.bounds;
-				return new Bounds(transform.position + Vector3.Scale(own.center, scale), Abs(Vector3.Scale(own.size, scale)));
+				return sprite == null ? base.bounds : transform.Box(sprite.bounds.center, sprite.bounds.size);
 			}
 		}
-
-		internal static Vector3 Abs(Vector3 v) { return new Vector3(System.Math.Abs(v.x), System.Math.Abs(v.y), System.Math.Abs(v.z)); }
 	}
 
 	public class TextMesh : Component
@@ -114,11 +108,7 @@ namespace UnityEngine
 
 		internal override Bounds box
 		{
-			get
-			{
-				Vector3 scale = transform.lossyScale;
-				return new Bounds(transform.position + Vector3.Scale(center, scale), SpriteRenderer.Abs(Vector3.Scale(size, scale)));
-			}
+			get { return transform.Box(center, size); }
 		}
 	}
 
@@ -130,7 +120,7 @@ namespace UnityEngine
 	{
 		public static Collider2D[] OverlapPointAll(Vector2 point)
 		{
-			return Engine.Colliders().Where(c => c.box.min.x <= point.x && point.x <= c.box.max.x && c.box.min.y <= point.y && point.y <= c.box.max.y).ToArray();
+			return Engine.Colliders().Where(c => c.box.Holds(point)).ToArray();
 		}
 	}
 

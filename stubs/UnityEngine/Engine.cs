@@ -213,6 +213,7 @@ namespace UnityEngine
 				body.transform.position += (Vector3) body.velocity * Time.fixedDeltaTime;
 			}
 			Collider2D[] colliders = Colliders().ToArray();
+			Bounds[] boxes = colliders.Select(c => c.box).ToArray();
 			contacts.RemoveWhere(pair => !colliders.Contains(pair.Item1) || !colliders.Contains(pair.Item2));
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)
@@ -220,7 +221,7 @@ namespace UnityEngine
 					Collider2D a = colliders[i], b = colliders[j];
 					if (!a.isTrigger && !b.isTrigger)
 						continue;
-					bool touching = a.box.Overlaps(b.box);
+					bool touching = boxes[i].Overlaps(boxes[j]);
 					if (touching == contacts.Contains((a, b)))
 						continue;
 					string message = touching ? "OnTriggerEnter2D" : "OnTriggerExit2D";

@@ -11,8 +11,6 @@ namespace UnityEngine
 	public class Object
 	{
 		internal string objectName;
-		internal static int lastId;
-		internal readonly int id = ++lastId;
 
 		public string name
 		{
@@ -224,6 +222,13 @@ namespace UnityEngine
 		internal Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
+		}
+
+		/// <summary>A box given around this transform's position, in world units: offset and size scaled.</summary>
+		internal Bounds Box(Vector3 center, Vector3 size)
+		{
+			Vector3 scale = lossyScale, scaled = Vector3.Scale(size, scale);
+			return new Bounds(position + Vector3.Scale(center, scale), new Vector3(Math.Abs(scaled.x), Math.Abs(scaled.y), Math.Abs(scaled.z)));
 		}
 
 		internal override void Copied(Dictionary<Object, Object> map)

@@ -58,6 +58,13 @@ namespace UnityEngine
 		{
 			return min.x < other.max.x && other.min.x < max.x && min.y < other.max.y && other.min.y < max.y;
 		}
+
+		/// <summary>Whether the point lies in the box in x and y, edges included.</summary>
+		internal bool Holds(Vector2 point)
+		{
+			Vector3 low = min, high = max;
+			return low.x <= point.x && point.x <= high.x && low.y <= point.y && point.y <= high.y;
+		}
 	}
 
 	public struct Rect
