@@ -9,7 +9,7 @@ public partial class CloudBehaviour : MonoBehaviour
 	[NonSerialized]
 	public static float start = 5;
 	[NonSerialized]
-	public static float interval = start;
+	public float interval = start;
 	public GameObject[] rainDrop_arr;
 	
 	public virtual void Start()

@@ -190,7 +190,7 @@ public class GameMaster: MonoBehaviour
             if (speedInterval <= 0)
             {
                 speedInterval = speedInterval_start;
-                gameSpeed = Mathf.Max(gameSpeed_max, gameSpeed + gameSpeed_increment);
+                gameSpeed = Mathf.Max(gameSpeed_max + (timerUp_count > 0 ? timerUp_boost : 0) + (timerDown_count > 0 ? timerDown_drag : 0), gameSpeed + gameSpeed_increment);
             }
             spikeInterval -= Time.deltaTime;
             // -1000 is a sentinel meaning "spike already spawned this run". The > -999 test makes
@@ -291,6 +291,7 @@ public class GameMaster: MonoBehaviour
                     ObstacleMaster.obstacleCount = 2;
                     spikeInterval = spikeInterval_start;
                     playerLives = playerLives_start;
+                    restartCount = 2;
                     ((ObstacleMaster)obstacleMaster.GetComponent(typeof(ObstacleMaster))).SpawnObstacle(0, rightWall.center.x - rightWall.size.x / 2);
                     LivesUI.refill();
                     ((SpriteRenderer)restartX2Text_GameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
@@ -310,7 +311,7 @@ public class GameMaster: MonoBehaviour
  
     /// <summary>
     /// Ends the run after the second tap. It shows "x1" after the first tap, then resets the
-    /// counter to 2 for the next run. The counter survives between runs if only one tap was made.
+    /// counter to 2 for the next run. startGame also resets it, for a run that ended another way.
     /// </summary>
     public virtual void  KillYourself()
     {
@@ -481,7 +482,7 @@ public class GameMaster: MonoBehaviour
             if (timerUp_count == 0)
             {
                 gameSpeed -= timerUp_boost;
-                isTimerBoostFinished = true;
+                isTimerBoostFinished = timerDown_count == 0;
             }
         }
         if (timerType == "Timer Down")
@@ -491,7 +492,7 @@ public class GameMaster: MonoBehaviour
             if (timerDown_count == 0)
             {
                 gameSpeed -= timerDown_drag;
-                isTimerBoostFinished = true;
+                isTimerBoostFinished = timerUp_count == 0;
             }
         }
     }

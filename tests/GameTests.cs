@@ -124,6 +124,12 @@ public class GameTests
 		Assert.Equal(-17f, GameMaster.gameSpeed);
 		Play.Do("wait 1");
 		Assert.Equal(-7f, GameMaster.gameSpeed);
+		// A speed step during the boost stops at the cap less the boost, so its end leaves the cap.
+		GameMaster.gameSpeed = -24.9f;
+		GameMaster.speedInterval = 0.5f;
+		Play.Drop("Timer Up", 0, 0);
+		Play.Do("wait 1.1");
+		Assert.Equal(-25f, GameMaster.gameSpeed);
 	}
 
 	[Fact]
@@ -157,6 +163,14 @@ public class GameTests
 		Assert.DoesNotContain("TouchToRestart_x1 at", shown);
 		Assert.Contains("ad banner shown", shown);
 		Assert.Empty(Play.Tagged("Obstacle"));
+		// One tap, then the last life lost: the next run still takes two taps.
+		Play.Do("tap 640 360", "wait 0.1", "tap 640 360");
+		GameMaster.playerLives = 1;
+		Play.Drop("Robin", 0, 0);
+		Play.Do("wait 0.1");
+		Assert.True(GameMaster.gameOver);
+		Play.Do("tap 640 360", "wait 0.1", "tap 640 360");
+		Assert.False(GameMaster.gameOver);
 	}
 
 	[Fact]
@@ -204,6 +218,14 @@ public class GameTests
 		Play.Do("wait 2.5");
 		Assert.True(cloud.transform.position.x < x);
 		Assert.NotSame(drop, Play.Find("Raindrop(Clone)"));
+		// Each cloud keeps its own time: two that appear together each rain once 5 s later (x 280 and 1000 on the screen).
+		Play.Drop("Cloud", -5, 3);
+		Play.Drop("Cloud", 5, 3);
+		string shown = Play.Do("wait 4.9", "show");
+		Assert.DoesNotMatch(@"Raindrop\(Clone\) at (280|1000),", shown);
+		shown = Play.Do("wait 0.2", "show");
+		Assert.Single(Regex.Matches(shown, @"Raindrop\(Clone\) at 280,"));
+		Assert.Single(Regex.Matches(shown, @"Raindrop\(Clone\) at 1000,"));
 	}
 
 	[Fact]
