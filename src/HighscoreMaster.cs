@@ -132,11 +132,11 @@ public class HighscoreMaster: MonoBehaviour
         {
             // Pushes the text field far off to one side while the scoreboard is not loaded,
             // instead of removing it.
-            text_y = (float) 999;
-            text_x = (float) 999;
+            text_y = 999;
+            text_x = 999;
         }
         // Names are capped at 7 characters and saved every GUI pass.
-        playerName = GUI.TextField(new Rect((float) text_x, (float)text_y, (float)200, (float)30), playerName, 7, guiStyle);
+        playerName = GUI.TextField(new Rect(text_x, text_y, 200, 30), playerName, 7, guiStyle);
 
         PlayerPrefs.SetString("playerName", playerName);
 

@@ -15,7 +15,7 @@ namespace UntitledProject{
 
 			// One script serves every button, and each branch depends on the object's name.
 			if (this.name == "btn_back" && Input.GetKeyDown(KeyCode.Escape)) {
-				((SpriteRenderer) ((Component) this).GetComponent(typeof(SpriteRenderer) )).sprite = down;
+				((SpriteRenderer) this.GetComponent(typeof(SpriteRenderer))).sprite = down;
 			}
 
 			// Only the first touch is checked, so a second finger cannot press buttons.
@@ -25,7 +25,7 @@ namespace UntitledProject{
 				
 				Collider2D[] hitColliders = Physics2D.OverlapPointAll(pointPos);
 				foreach (Collider2D collider in hitColliders) {
-					if (collider.gameObject == ((Component) this).gameObject) {
+					if (collider.gameObject == this.gameObject) {
 						if (Input.GetTouch(0).phase == TouchPhase.Began) {
 							
 							if (this.name == "btn_resetHighScore") {
@@ -48,7 +48,7 @@ namespace UntitledProject{
 								((MyScoreBoard) GameObject.Find("_HighScore Master").GetComponent(typeof(MyScoreBoard) )).submitScore();
 							}
 							
-							((SpriteRenderer) ((Component) this).GetComponent(typeof(SpriteRenderer) )).sprite = down;
+							((SpriteRenderer) this.GetComponent(typeof(SpriteRenderer))).sprite = down;
 						}
 						else if (Input.GetTouch(0).phase == TouchPhase.Ended) {
 							
@@ -58,7 +58,7 @@ namespace UntitledProject{
 								holdAnim.SetBool("start", false);
 							}
 							
-							((SpriteRenderer) ((Component) this).GetComponent(typeof(SpriteRenderer) )).sprite = up;
+							((SpriteRenderer) this.GetComponent(typeof(SpriteRenderer))).sprite = up;
 						}
 					}
 				}
@@ -68,9 +68,9 @@ namespace UntitledProject{
 			// the global flag.
 			if(this.name=="btn_HSSwitch")
 				if (MyScoreBoard.isGlobalHS)
-					((SpriteRenderer) ((Component) this).GetComponent(typeof(SpriteRenderer) )).sprite = up;
+					((SpriteRenderer) this.GetComponent(typeof(SpriteRenderer))).sprite = up;
 				else 
-					((SpriteRenderer) ((Component) this).GetComponent(typeof(SpriteRenderer) )).sprite = down;
+					((SpriteRenderer) this.GetComponent(typeof(SpriteRenderer))).sprite = down;
 		}
 
 		/// <summary>

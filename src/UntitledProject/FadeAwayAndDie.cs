@@ -12,23 +12,23 @@ namespace UntitledProject{
 		}
 
 		public	void Start() {
-			this.time = ((int) (Time.time*1000));
+			this.time = (int) (Time.time*1000);
 		}
 
 		public	void Update() {
 			// Milliseconds since Start.
-			int elapsed = ((int) (Time.time*1000 - this.time));
+			int elapsed = (int) (Time.time*1000 - this.time);
 			if (elapsed > this.fadeOff) {
 				// Alpha drops from 1 to 0 in about a third of a second.
 				this.i -= (Time.deltaTime*3);
 				float alpha = this.i;
-				Color color = ((TextMesh) ((Component) this).GetComponent(typeof(TextMesh) )).color;
+				Color color = ((TextMesh) this.GetComponent(typeof(TextMesh))).color;
 				color.a = alpha;
-				((TextMesh) ((Component) this).GetComponent(typeof(TextMesh) )).color = color;
+				((TextMesh) this.GetComponent(typeof(TextMesh))).color = color;
 			}
 			// The object is destroyed on the first frame alpha goes below zero.
 			if (!(this.i >= 0)) {
-				UnityEngine.Object.Destroy(((Component) this).gameObject);
+				Destroy(this.gameObject);
 			}
 		}
 	}

@@ -16,7 +16,7 @@ namespace UntitledProject{
 		/// Called from the hold animation. The parent object must carry a Button component.
 		/// </summary>
 		public	void endResult() {
-			((Button) ((Component) ((Component) this).transform.parent).GetComponent(typeof(Button) )).holdEvent();
+			((Button) this.transform.parent.GetComponent(typeof(Button))).holdEvent();
 		}
 	}
 }
