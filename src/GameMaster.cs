@@ -463,10 +463,10 @@ public class GameMaster: MonoBehaviour
         }
         //remember that Invoke and StartCoroutine can only be called directly within a MonoBehaviour
         //I need to use a dummy object that has a MonoBehaviour so I can Invoke/ StartCoroutine  from static methods
-        GameObject game_masker = GameObject.Find("_Game Master");
+        GameObject gameMaster = GameObject.Find("_Game Master");
         // A static method cannot start a coroutine itself, so this uses SendMessage to a scene
         // object named "_Game Master". The scene must contain that object with this component.
-        game_masker.SendMessage("handleTimerReset", timerType); //have to do this so can call dummy object's coroutine to handle timer reset
+        gameMaster.SendMessage("handleTimerReset", timerType); //have to do this so can call dummy object's coroutine to handle timer reset
     }
 
     /// <summary>
@@ -499,8 +499,8 @@ public class GameMaster: MonoBehaviour
  
     public virtual void  spawnAddedScore(string collectableType)
     {
-        float randX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 2f;
-        Vector3 spawnPos = new Vector3(randX, Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y - 2f, -5);
+        float spawnX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x - 2f;
+        Vector3 spawnPos = new Vector3(spawnX, Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y - 2f, -5);
         GameObject temporaryAddedScore = (GameObject) Instantiate(addedScore, spawnPos, Quaternion.identity);
         if (!gameOver) {
             // The bonus is added only during a run. The floating label is still spawned after game

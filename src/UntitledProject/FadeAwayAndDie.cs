@@ -6,10 +6,7 @@ namespace UntitledProject{
 	public class FadeAwayAndDie : MonoBehaviour {
 		private	int time;
 		public	int fadeOff;
-		private	float i;
-		public FadeAwayAndDie() {
-			this.i = 1;
-		}
+		private	float alpha = 1;
 
 		public	void Start() {
 			this.time = (int) (Time.time*1000);
@@ -20,14 +17,13 @@ namespace UntitledProject{
 			int elapsed = (int) (Time.time*1000 - this.time);
 			if (elapsed > this.fadeOff) {
 				// Alpha drops from 1 to 0 in about a third of a second.
-				this.i -= (Time.deltaTime*3);
-				float alpha = this.i;
+				this.alpha -= Time.deltaTime*3;
 				Color color = ((TextMesh) this.GetComponent(typeof(TextMesh))).color;
-				color.a = alpha;
+				color.a = this.alpha;
 				((TextMesh) this.GetComponent(typeof(TextMesh))).color = color;
 			}
 			// The object is destroyed on the first frame alpha goes below zero.
-			if (!(this.i >= 0)) {
+			if (this.alpha < 0) {
 				Destroy(this.gameObject);
 			}
 		}

@@ -12,12 +12,11 @@ namespace UntitledProject{
 
 		public	void Update() {
 			// Change pitch according to game speed
-			float x = 4f;
 			// Pitch is 1 + (ratio - 1) / 4, so speed ratio 1 gives pitch 1, ratio 2 gives 1.25 and
 			// ratio 3 gives 1.5.
-			float com = (GameMaster.gameSpeed/GameMaster.gameSpeed_start)/x-1/x+1;
-			this.loop.pitch = com;
-			this.start.pitch = com;
+			float pitch = (GameMaster.gameSpeed/GameMaster.gameSpeed_start)/4f-1/4f+1;
+			this.loop.pitch = pitch;
+			this.start.pitch = pitch;
 			
 			// Change animation according to game over
 			if (GameMaster.gameOver)
