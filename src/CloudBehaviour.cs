@@ -25,20 +25,17 @@ public partial class CloudBehaviour : MonoBehaviour
 			int rand = UnityEngine.Random.Range(0, rainDrop_arr.Length);
 			var rain = Instantiate(rainDrop_arr[rand], this.transform.position, Quaternion.identity) as GameObject;
 			// Rain is half the cloud's scale, so bigger clouds drop bigger drops.
-			var s = this.transform.localScale.x * 0.5f;
 			var rainScale = rain.transform.localScale;
-			rainScale.x = s;
+			rainScale.x = this.transform.localScale.x * 0.5f;
 			rain.transform.localScale = rainScale;
 			
-			s = this.transform.localScale.y * 0.5f;	
 			rainScale = rain.transform.localScale;
-			rainScale.y = s;
+			rainScale.y = this.transform.localScale.y * 0.5f;
 			rain.transform.localScale = rainScale;
 			
 			// A small z offset keeps the drop at a different depth from the cloud that spawned it.
-			var z = rain.transform.position.z + 0.001f;
 			var rainPosition = rain.transform.position;
-			rainPosition.z = z;
+			rainPosition.z += 0.001f;
 			rain.transform.position = rainPosition;
 			
 		}

@@ -50,16 +50,14 @@ public partial class CloudMaster : MonoBehaviour
 			
 			// Larger clouds move faster, which gives a parallax effect; for example, scale 1.5
 			// gives a speed of -1.5.
-			var pVel_x = -1 * newScale;
 			var cloudVelocity = cloud.rigidbody2D.velocity;
-			cloudVelocity.x = pVel_x;
+			cloudVelocity.x = -newScale;
 			cloud.rigidbody2D.velocity = cloudVelocity;
 			
 			// Larger clouds also get a lower z, which places them at a different depth from
 			// smaller ones.
-			var z = cloud.transform.position.z - newScale;
 			var cloudPosition = cloud.transform.position;
-			cloudPosition.z = z;
+			cloudPosition.z -= newScale;
 			cloud.transform.position = cloudPosition;
 		}
 	}

@@ -397,14 +397,12 @@ public class GameMaster: MonoBehaviour
     //handle player lives UI display
     public virtual void  handleLivesUI()
     {
-        float cameraWidth = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, -1)).x + (1.7f);
         Vector3 tempPosition = lives.transform.position;
-        tempPosition.x = cameraWidth;
+        tempPosition.x = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, -1)).x + 1.7f;
         lives.transform.position = tempPosition;
  
-        float cameraHeight = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, -1)).y - 0.7f;
         tempPosition = lives.transform.position;
-        tempPosition.y = cameraHeight;
+        tempPosition.y = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, -1)).y - 0.7f;
         lives.transform.position = tempPosition;
     }
  
@@ -415,9 +413,8 @@ public class GameMaster: MonoBehaviour
         // half the button width and 3 units.
         float btn_cameraPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, -1)).x + (btn_resetHS.renderer.bounds.size.x / 2) + Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, -1)).x - (btn_resetHS.renderer.bounds.size.x / 2) - 3;
         btn_cameraPos *= 0.5f;
-        float btnX = btn_cameraPos;
         Vector3 btnPos = btn_resetHS.transform.position;
-        btnPos.x = btnX;
+        btnPos.x = btn_cameraPos;
         btn_resetHS.transform.position = btnPos;
     }
 
@@ -428,9 +425,8 @@ public class GameMaster: MonoBehaviour
         // same size.
         float btn_cameraPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, -1)).x -(btn_resetHS.renderer.bounds.size.x / 2) + Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height, -1)).x + (btn_resetHS.renderer.bounds.size.x / 2) + 3;
         btn_cameraPos *= 0.5f;
-        float btnX = btn_cameraPos;
         Vector3 btnPos = btn_globalHS.transform.position;
-        btnPos.x = btnX;
+        btnPos.x = btn_cameraPos;
         btn_globalHS.transform.position = btnPos;
     }
  
@@ -505,12 +501,11 @@ public class GameMaster: MonoBehaviour
         if (!gameOver) {
             // The bonus is added only during a run. The floating label is still spawned after game
             // over, but keeps the prefab's default text.
-            int scoreToBeAddedBy = ((int) (scoreMap[collectableType]));
+            int scoreToBeAddedBy = (int) scoreMap[collectableType];
             score += scoreToBeAddedBy;
             ((TextMesh) temporaryAddedScore.GetComponent(typeof(TextMesh))).text = "+" + scoreToBeAddedBy;
-            float posX_offset = temporaryAddedScore.transform.position.x + (Random.Range(0f, -1.1f));
             Vector3 tempPosition = temporaryAddedScore.transform.position;
-            tempPosition.x = posX_offset;
+            tempPosition.x += Random.Range(0f, -1.1f);
             temporaryAddedScore.transform.position = tempPosition;
             //flash score
             score_GameObject.guiText.fontSize = 65;

@@ -64,17 +64,15 @@ public class HighscoreMaster: MonoBehaviour
         {
             btn_submitScore.collider2D.enabled = true;
 
-            int alpha = 1;
             Color color = ((SpriteRenderer)btn_submitScore.GetComponent(typeof(SpriteRenderer))).color;
-            color.a = alpha;
+            color.a = 1;
             ((SpriteRenderer)btn_submitScore.GetComponent(typeof(SpriteRenderer))).color = color;
         }
         else
         {
             btn_submitScore.collider2D.enabled = false;
-            float alpha = 0.5f;
             Color color = ((SpriteRenderer)btn_submitScore.GetComponent(typeof(SpriteRenderer))).color;
-            color.a = alpha;
+            color.a = 0.5f;
             ((SpriteRenderer)btn_submitScore.GetComponent(typeof(SpriteRenderer))).color = color;
         }
         
@@ -88,31 +86,28 @@ public class HighscoreMaster: MonoBehaviour
         tempPosition = bigCrown.transform.position;
         tempPosition.x = crown_x;
         bigCrown.transform.position = tempPosition;
-        float crownX = bigCrown.transform.position.x;
         tempPosition = crown.transform.position;
-        tempPosition.x = crownX;
+        tempPosition.x = bigCrown.transform.position.x;
         crown.transform.position = tempPosition;
 
         // Crowns appear only after a successful load, and only for the global board or a personal
         // rank of 5 or better.
-        bigCrown.renderer.enabled = crown.renderer.enabled = (((MyScoreBoard.isGlobalHS == true || MyScoreBoard.myRank <= 5) && MyScoreBoard.onSuccess == true) ? true : false);
+        bigCrown.renderer.enabled = crown.renderer.enabled = (MyScoreBoard.isGlobalHS || MyScoreBoard.myRank <= 5) && MyScoreBoard.onSuccess;
         // At rank 6 only the small crown shows, moved to the big crown's height. Otherwise it
         // returns to the height captured in Start.
         if (!MyScoreBoard.isGlobalHS && MyScoreBoard.myRank == 6)
         {
             //show crown below bigCrown
             crown.renderer.enabled = true;
-            float crownY = bigCrown.transform.position.y;
             tempPosition = crown.transform.position;
-            tempPosition.y = crownY;
+            tempPosition.y = bigCrown.transform.position.y;
             crown.transform.position = tempPosition;
         }
         else
         {
             //show crown beside bigCrown
-            float crownY = crownYPos;
             tempPosition = crown.transform.position;
-            tempPosition.y = crownY;
+            tempPosition.y = crownYPos;
             crown.transform.position = tempPosition;
         }
     }

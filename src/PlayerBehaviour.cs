@@ -41,15 +41,13 @@ public partial class PlayerBehaviour : MonoBehaviour
 		// gives 4, and a -4 gives -4.
 		acceleration.y = acceleration.y + accelerometerFix * (1 - (acceleration.y / -accelerometerFix));
 		
-		var pVel_y = Mathf.Clamp(acceleration.y, -maxSpeed, maxSpeed);
 		var velocity = rigidbody2D.velocity;
-		velocity.y = pVel_y;
+		velocity.y = Mathf.Clamp(acceleration.y, -maxSpeed, maxSpeed);
 		rigidbody2D.velocity = velocity;
 		
 		acceleration.x = Input.acceleration.x * 20;
-		var pVel_x = Mathf.Clamp(acceleration.x, -maxSpeed, maxSpeed);
 		velocity = rigidbody2D.velocity;
-		velocity.x = pVel_x;
+		velocity.x = Mathf.Clamp(acceleration.x, -maxSpeed, maxSpeed);
 		rigidbody2D.velocity = velocity;
 		
 		

@@ -21,12 +21,11 @@ namespace UntitledProject{
 
 		public static	void refill() {
 			// Expects scene objects named "Life 1" to "Life 3".
-			for (int i_ = 1; (i_ <= 3); i_++) {
-				((SpriteRenderer) GameObject.Find("Life " + i_).GetComponent(typeof(SpriteRenderer))).sprite = life_;
-				int i = 1;
-				Color color = ((SpriteRenderer) GameObject.Find("Life " + i_).GetComponent(typeof(SpriteRenderer))).color;
-				color.a = i;
-				((SpriteRenderer) GameObject.Find("Life " + i_).GetComponent(typeof(SpriteRenderer))).color = color;
+			for (int i = 1; i <= 3; i++) {
+				((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).sprite = life_;
+				Color color = ((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).color;
+				color.a = 1;
+				((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).color = color;
 			}
 		}
 
@@ -36,9 +35,8 @@ namespace UntitledProject{
 		public static	void die(int i) {
 			((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).sprite = death_;
 			// A lost life stays visible but dimmed.
-			float alpha = 0.65f;
 			Color color = ((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).color;
-			color.a = alpha;
+			color.a = 0.65f;
 			((SpriteRenderer) GameObject.Find("Life " + i).GetComponent(typeof(SpriteRenderer))).color = color;
 		}
 	}
