@@ -88,12 +88,12 @@ public class GameMaster: MonoBehaviour
     [System.NonSerialized]
     public static int crownCount = 0;
 
-    [System.NonSerialized]
-    public static bool isTimerBoostFinished = true;
     /// <summary>
     /// False while any timer collectable is in effect. startGame refuses to start a new run until
     /// it clears, so a leftover boost cannot leak into the next game.
     /// </summary>
+    [System.NonSerialized]
+    public static bool isTimerBoostFinished = true;
     [System.NonSerialized]
     public static int timerUp_boost = -10;
     [System.NonSerialized]
